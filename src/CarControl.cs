@@ -138,6 +138,7 @@ public class CarControl : MonoBehaviour {
 				playerDIR*=Time.deltaTime;
 				Run();
 				LimitePosition_X();			
+				carPositionX();
 
 				TouchEvent();
 				//双车并行
