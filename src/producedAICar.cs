@@ -65,11 +65,11 @@ public class producedAICar : MonoBehaviour {
 				x=Random.Range(0,2)==0?-2.5f:-7.5f;
 				break;
 			}
-			spawn(aiCar,"AI",x,player.position.z+aheadDistance,-leftSpeed);
+			spawn(aiCar,"AI"+(++count),x,player.position.z+aheadDistance,-leftSpeed);
 			isNewleftCar=false;
 		}
 		if(isNewRightCar){
-			spawn(aiCar,"AI",Random.Range(0,2)==0?2.5f:7.5f,player.position.z+aheadDistance,rightSpeed);
+			spawn(aiCar,"AI"+(++count),Random.Range(0,2)==0?2.5f:7.5f,player.position.z+aheadDistance,rightSpeed);
 			isNewRightCar=false;
 		}
 	}
@@ -77,8 +77,8 @@ public class producedAICar : MonoBehaviour {
 	//两辆警车并排
 	public void startSpecialTime(int n){
 		float z=loadobj.myloadobj.selectCar.position.z+aheadDistance;
-		policeCars.Add(spawn(policeCar,"police"+n+"_",2.5f,z,rightSpeed));
-		policeCars.Add(spawn(policeCar,"police"+n+"_",7.5f,z,rightSpeed));
+		policeCars.Add(spawn(policeCar,"police"+n+"_0",2.5f,z,rightSpeed));
+		policeCars.Add(spawn(policeCar,"police"+n+"_1",7.5f,z,rightSpeed));
 	}
 
 	public void endingSpecialTime(){
@@ -97,7 +97,7 @@ public class producedAICar : MonoBehaviour {
 
 	GameObject spawn(GameObject prefab,string name,float x,float z,float speed){
 		GameObject car=Instantiate(prefab);
-		car.name=name+(++count);
+		car.name=name;
 		car.tag="AI";
 		car.layer=9;
 		car.transform.position=new Vector3(x,0,z);
