@@ -44,6 +44,9 @@ public static class commands
 				break;
 			default:
 				if (typeof(loadobj).GetMethod(w[0]) == null) return "no such button: " + w[0] + "\n";
+				// A button whose collider is off takes no click.
+				BoxCollider box = GameObject.Find(w[0])?.transform.parent?.GetComponent<BoxCollider>();
+				if (box != null && !box.enabled) return "not clickable yet: " + w[0] + "\n";
 				main.SendMessage(w[0]);
 				break;
 			}

@@ -18,7 +18,7 @@ public static class scene
 
 		GameObject root = Make("UI Root");
 		UIPanel play = Panel(root, "play", false), loading = Panel(root, "loading", true, true), menu = Panel(root, "mainmenu", false, true),
-			select = Panel(root, "selectcar", false), over = Panel(root, "gameover", false), quit = Panel(root, "quit", false);
+			select = Panel(root, "selectcar", false), over = Panel(root, "gameover", false), quit = Panel(root, "quitcountdown", false);
 
 		UImanger ui = root.AddComponent<UImanger>();
 		ui.speed = Label(play, "speed");
