@@ -5,4 +5,7 @@ using System;
 commands.Start();
 string line;
 while (!commands.quit && (line = Console.ReadLine()) != null)
-	Console.Write("> " + line + "\n" + commands.Run(line));
+{
+	Console.WriteLine("> " + line);
+	Console.Write(commands.Run(line));
+}

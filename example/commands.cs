@@ -1,11 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Globalization;
 using System.Text;
 using UnityEngine;
 
 /// <summary>
 /// Does Unity's part: runs frames and takes typed commands, one a line, then tells what the screen
-/// shows. A loadobj button name is sent to loadobj's object as an NGUI button does; `wait SECONDS`,
+/// shows. A loadobj button name is sent to loadobj's object as an NGUI button does, when it is shown; `wait SECONDS`,
 /// `axis NAME VALUE`, `touch PHASE` / `touch none` and `key NAME` run frames with that input.
 /// </summary>
 public static class commands
@@ -43,9 +45,10 @@ public static class commands
 				Input.keyUp = Enum.Parse<KeyCode>(w[1], true);
 				break;
 			default:
-				if (typeof(loadobj).GetMethod(w[0]) == null) return "no such button: " + w[0] + "\n";
-				// A button whose collider is off takes no click.
-				BoxCollider box = GameObject.Find(w[0])?.transform.parent?.GetComponent<BoxCollider>();
+				// Only a button shown can be clicked, and not while its collider is off.
+				UILabel button = Panels().SelectMany(Labels).FirstOrDefault(l => l.name == w[0]);
+				if (button == null || typeof(loadobj).GetMethod(w[0]) == null) return "no such button on screen: " + w[0] + "\n";
+				BoxCollider box = button.transform.parent.GetComponent<BoxCollider>();
 				if (box != null && !box.enabled) return "not clickable yet: " + w[0] + "\n";
 				main.SendMessage(w[0]);
 				break;
@@ -59,16 +62,18 @@ public static class commands
 		return Screen();
 	}
 
+	static IEnumerable<UIPanel> Panels() => main.PanelArr.Where(p => p.gameObject.activeInHierarchy && p.alpha > 0);
+	static IEnumerable<UILabel> Labels(UIPanel p) => p.GetComponentsInChildren<UILabel>().Where(l => l.gameObject.activeInHierarchy);
+
 	// The panels shown (active, alpha above 0) and the text of their active labels.
 	public static string Screen()
 	{
 		var s = new StringBuilder();
-		foreach (UIPanel p in main.PanelArr)
+		foreach (UIPanel p in Panels())
 		{
-			if (!p.gameObject.activeInHierarchy || p.alpha <= 0) continue;
 			s.AppendLine("== " + p.name + (p.alpha < 1 ? $" (fading, alpha {p.alpha:f2})" : ""));
-			foreach (UILabel l in p.GetComponentsInChildren<UILabel>())
-				if (l.gameObject.activeInHierarchy) s.AppendLine("   " + l.name + ": " + l.text);
+			foreach (UILabel l in Labels(p))
+				s.AppendLine("   " + l.name + ": " + l.text);
 		}
 		return s.ToString();
 	}

@@ -61,7 +61,8 @@ public class end : scenetest
 		Run("wait 3");
 		car._dangerousCargold = 2;
 		car.runscore = 150;
-		string screen = Run("PLayUIToOverUI");
+		car.Mylife = 0;
+		string screen = Run("wait 2", "PLayUIToOverUI");
 		Assert.Contains("== gameover", screen);
 		Assert.DoesNotContain("== play", screen);
 		Assert.Contains("distance: " + (int)car.runedDisntance + "m\n", screen);
@@ -77,7 +78,9 @@ public class end : scenetest
 		Run("wait 1");
 		car.transform.position = new Vector3(0, 0, 1790);
 		car._shijian = 30;
-		Run("wait 1.5", "PLayUIToOverUI");
+		Run("wait 1.5");
+		car.Mylife = 0;
+		Run("wait 2", "PLayUIToOverUI");
 		Assert.NotNull(GameObject.Find("police1_0"));
 		string screen = Run("GameOverToMain");
 		Assert.Contains("== selectcar", screen);

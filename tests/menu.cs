@@ -85,8 +85,10 @@ public class menu : scenetest
 	[Fact]
 	public void a_life_needs_an_owned_car_and_1000_coins()
 	{
-		Start("wait 1", "Button_Main_Gamestart", "Button_SelectCar_Gold", "NextCar");
-		string screen = Run("buyLife");
+		loadobj l = Start("wait 1", "Button_Main_Gamestart", "Button_SelectCar_Gold", "NextCar");
+		Assert.StartsWith("no such button", Run("buyLife"));
+		l.buyLife();
+		string screen = Run("wait 0.02");
 		Assert.Contains("hearts: 1\n", screen);
 		Assert.Contains("coins: 100000\n", screen);
 		Run("NextCar", "Button_UnlockCar");
