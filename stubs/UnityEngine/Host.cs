@@ -12,7 +12,7 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static bool makingPrefab;
 		static int frame;
-		static double clock;
+		internal static double clock;
 		static List<(MonoBehaviour owner, string method, double due)> invokes = new List<(MonoBehaviour, string, double)>();
 		static List<(MonoBehaviour owner, IEnumerator routine, double due, int frame)> routines = new List<(MonoBehaviour, IEnumerator, double, int)>();
 		static List<(Object obj, double due)> destroys = new List<(Object, double)>();
@@ -22,7 +22,7 @@ namespace UnityEngine
 		{
 			objects.Clear(); invokes.Clear(); routines.Clear(); destroys.Clear();
 			Physics.ignored.Clear(); Physics.touching.Clear();
-			Time.timeScale = 1; Time.time = 0; clock = 0; frame = 0;
+			Time.timeScale = 1; clock = 0; frame = 0;
 			Input.axes.Clear(); Input.touch = null; Input.keyUp = null;
 			Application.platform = RuntimePlatform.WindowsEditor;
 			PlayerPrefs.Reload();
@@ -40,7 +40,6 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
 			clock += Time.deltaTime;
-			Time.time = (float)clock;
 			foreach (MonoBehaviour b in Behaviours().Where(b => !b.started))
 			{
 				b.started = true;

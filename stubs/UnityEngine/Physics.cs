@@ -5,23 +5,22 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class Collider : Component
+	public abstract class Collider : Component
 	{
 		public bool enabled = true, isTrigger;
-		internal virtual bool Bounds(out Vector3 min, out Vector3 max) { min = max = Vector3.zero; return false; }
+		internal abstract void Bounds(out Vector3 min, out Vector3 max);
 	}
 
 	public class BoxCollider : Collider
 	{
 		public Vector3 center, size = Vector3.one;
 
-		internal override bool Bounds(out Vector3 min, out Vector3 max)
+		internal override void Bounds(out Vector3 min, out Vector3 max)
 		{
 			Vector3 scale = transform.lossyScale, c = transform.position + Vector3.Scale(scale, center), s = Vector3.Scale(scale, size) / 2;
 			s = new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z));
 			min = c - s;
 			max = c + s;
-			return true;
 		}
 	}
 
@@ -40,9 +39,10 @@ namespace UnityEngine
 
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
 		{
-			var pair = (System.Math.Min(layer1, layer2), System.Math.Max(layer1, layer2));
-			if (ignore) ignored.Add(pair); else ignored.Remove(pair);
+			if (ignore) ignored.Add(Pair(layer1, layer2)); else ignored.Remove(Pair(layer1, layer2));
 		}
+
+		static (int, int) Pair(int layer1, int layer2) => (System.Math.Min(layer1, layer2), System.Math.Max(layer1, layer2));
 
 		static IEnumerable<Collider> Colliders() =>
 			Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed);
@@ -54,7 +54,7 @@ namespace UnityEngine
 			float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
 			foreach (Collider c in Colliders())
 			{
-				if (!c.Bounds(out Vector3 min, out Vector3 max)) continue;
+				c.Bounds(out Vector3 min, out Vector3 max);
 				float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
 				float near = 0, far = float.MaxValue;
 				bool inside = true;
@@ -86,10 +86,11 @@ namespace UnityEngine
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
-					if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject
-						&& !ignored.Contains((System.Math.Min(a.gameObject.layer, b.gameObject.layer), System.Math.Max(a.gameObject.layer, b.gameObject.layer)))
-						&& a.Bounds(out Vector3 amin, out Vector3 amax) && b.Bounds(out Vector3 bmin, out Vector3 bmax)
-						&& amin.x < bmax.x && bmin.x < amax.x && amin.y < bmax.y && bmin.y < amax.y && amin.z < bmax.z && bmin.z < amax.z)
+					if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject || ignored.Contains(Pair(a.gameObject.layer, b.gameObject.layer)))
+						continue;
+					a.Bounds(out Vector3 amin, out Vector3 amax);
+					b.Bounds(out Vector3 bmin, out Vector3 bmax);
+					if (amin.x < bmax.x && bmin.x < amax.x && amin.y < bmax.y && bmin.y < amax.y && amin.z < bmax.z && bmin.z < amax.z)
 						now.Add((a, b));
 				}
 			foreach (var (a, b) in now.Where(p => !touching.Contains(p)).ToList())

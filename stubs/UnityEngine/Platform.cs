@@ -8,7 +8,8 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float deltaTime, timeScale = 1, time;
+		public static float deltaTime, timeScale = 1;
+		public static float time => (float)Host.clock;
 		public static float fixedDeltaTime => 0.02f;
 	}
 
