@@ -8,7 +8,8 @@ using UnityEngine;
 /// <summary>
 /// Does Unity's part: runs frames and takes typed commands, one a line, then tells what the screen
 /// shows. A loadobj button name is sent to loadobj's object as an NGUI button does, when it is shown; `wait SECONDS`,
-/// `axis NAME VALUE`, `touch PHASE` / `touch none` and `key NAME` run frames with that input.
+/// `frame SECONDS` (how long a frame lasts), `axis NAME VALUE`, `touch PHASE` / `touch none` and
+/// `key NAME` run frames with that input.
 /// </summary>
 public static class commands
 {
@@ -32,9 +33,12 @@ public static class commands
 			switch (w[0])
 			{
 			case "wait":
-				for (int i = (int)Math.Round(float.Parse(w[1], CultureInfo.InvariantCulture) / Time.fixedDeltaTime); i > 0 && !quit; i--)
+				for (int i = (int)Math.Round(float.Parse(w[1], CultureInfo.InvariantCulture) / Host.frameTime); i > 0 && !quit; i--)
 					Host.Frame();
 				return Screen();
+			case "frame":
+				Host.frameTime = float.Parse(w[1], CultureInfo.InvariantCulture);
+				break;
 			case "axis":
 				Input.axes[w[1]] = float.Parse(w[2], CultureInfo.InvariantCulture);
 				break;

@@ -1,5 +1,6 @@
-// Stands in for Unity's player loop (not Unity API): the scene, frames of 0.02 s scaled by
-// timeScale, messages, Invoke, coroutines, copies and destroys.
+// Stands in for Unity's player loop (not Unity API): the scene, frames of frameTime scaled by
+// timeScale with fixed steps as the clock reaches them, messages, Invoke, coroutines, copies and
+// destroys.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,6 +14,9 @@ namespace UnityEngine
 		internal static bool makingPrefab;
 		static int frame;
 		internal static double clock;
+		static double fixedClock;
+		// How long a frame lasts, unscaled: 0.02 s, one fixed step a frame, unless set.
+		public static float frameTime = 0.02f;
 		static List<(MonoBehaviour owner, string method, double due)> invokes = new List<(MonoBehaviour, string, double)>();
 		static List<(MonoBehaviour owner, IEnumerator routine, double due, int frame)> routines = new List<(MonoBehaviour, IEnumerator, double, int)>();
 		static List<(Object obj, double due)> destroys = new List<(Object, double)>();
@@ -22,7 +26,7 @@ namespace UnityEngine
 		{
 			objects.Clear(); invokes.Clear(); routines.Clear(); destroys.Clear();
 			Physics.ignored.Clear(); Physics.touching.Clear();
-			Time.timeScale = 1; clock = 0; frame = 0;
+			Time.timeScale = 1; clock = fixedClock = 0; frame = 0; frameTime = 0.02f;
 			Input.axes.Clear(); Input.touch = null; Input.keyUp = null;
 			Application.platform = RuntimePlatform.WindowsEditor;
 			PlayerPrefs.Reload();
@@ -38,14 +42,15 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			frame++;
-			Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
+			Time.unscaledDeltaTime = frameTime;
+			Time.deltaTime = frameTime * Time.timeScale;
 			clock += Time.deltaTime;
 			foreach (MonoBehaviour b in Behaviours().Where(b => !b.started))
 			{
 				b.started = true;
 				Call(b, "Start");
 			}
-			if (Time.timeScale > 0)
+			for (; fixedClock + Time.fixedDeltaTime <= clock + 1e-6; fixedClock += Time.fixedDeltaTime)
 			{
 				Each("FixedUpdate");
 				Physics.Triggers();

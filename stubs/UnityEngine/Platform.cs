@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float deltaTime, timeScale = 1;
+		public static float deltaTime, unscaledDeltaTime, timeScale = 1;
 		public static float time => (float)Host.clock;
 		public static float fixedDeltaTime => 0.02f;
 	}
