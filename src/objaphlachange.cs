@@ -60,6 +60,7 @@ public class objaphlachange : MonoBehaviour
 		}
 		else
 		{
+			Physics.IgnoreLayerCollision(8, 9, false);
 			this._isflash = false;
 			this.alltime = 0f;
 			this.time = 0f;

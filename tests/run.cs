@@ -152,6 +152,12 @@ public class run : scenetest
 		AICar("after", car.transform.position + new Vector3(0, 0, 15));
 		Run("wait 1");
 		Assert.Equal(1, car.Mylife);
+		// The last life lost while blinking: the next run crashes again.
+		car.Mylife = 0;
+		Run("wait 2", "PLayUIToOverUI", "GameOverToMain", "SelctCarToPlay", "wait 2");
+		AICar("next run", car.transform.position + new Vector3(0, 0, 15));
+		Run("wait 1");
+		Assert.Equal(0, car.Mylife);
 	}
 
 	[Fact]

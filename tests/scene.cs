@@ -26,11 +26,16 @@ public abstract class scenetest
 
 	protected static CarControl Car => commands.main.selectCar.GetComponent<CarControl>();
 
-	// A run in car 0, bought with the free coins; layers 8 and 9 ignored unless a test crashes on purpose.
+	// A run in car 0, bought with the free coins; unless a test crashes on purpose, the car leaves
+	// layer 8 for a layer that traffic passes through.
 	protected static CarControl Drive(bool traffic = false)
 	{
 		Start("wait 1", "Button_Main_Gamestart", "Button_SelectCar_Gold", "Button_UnlockCar", "SelctCarToPlay");
-		Physics.IgnoreLayerCollision(8, 9, !traffic);
+		if (!traffic)
+		{
+			Car.gameObject.layer = 10;
+			Physics.IgnoreLayerCollision(9, 10);
+		}
 		return Car;
 	}
 
