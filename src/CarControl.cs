@@ -135,7 +135,7 @@ public class CarControl : MonoBehaviour {
 				if(playerDIR.sqrMagnitude>1){
 					playerDIR.Normalize();
 				}
-				playerDIR*=Time.deltaTime;
+				playerDIR*=Time.fixedDeltaTime;
 				Run();
 				LimitePosition_X();			
 				carPositionX();
@@ -176,8 +176,8 @@ public class CarControl : MonoBehaviour {
 	void Run(){
 		transform.Translate(transform.TransformDirection(Vector3.forward)*currentspeedscale);		
 	
-		// playerDIR is already scaled by deltaTime, so these ±0.1 thresholds apply to the
-		// per-frame value. Full tilt at dt 0.02 gives 0.02, a weight of 0.02, so 15+(2660-15)*0.02
+		// playerDIR is already scaled by fixedDeltaTime, so these ±0.1 thresholds apply to the
+		// per-step value. Full tilt at a step of 0.02 gives 0.02, a weight of 0.02, so 15+(2660-15)*0.02
 		// ≈ 67.9, times 0.02 ≈ 1.36 units sideways.
 		if(playerDIR.x>=0.1f){
 			_playerDirX=1;
@@ -261,7 +261,7 @@ public class CarControl : MonoBehaviour {
 		// weight reaches 1 after 4 s of holding.
 		if(Input.touchCount>=1 || Input.GetAxis("Vertical")>0){
 			_time1=0;
-			_time+=Time.deltaTime;			
+			_time+=Time.fixedDeltaTime;			
 			currentspeedscale=Mathf.Lerp(currentspeedscale,maxSpeedscale,_time/speedupscale);
 			UI_speed=Mathf.SmoothStep(UI_speed,_maxspeed,_time/speedupscale);
 			soundControl.m_soundCountrol.screenClick();
@@ -271,7 +271,7 @@ public class CarControl : MonoBehaviour {
 		}
 		else if(!isTAI){
 			_time=0;			
-			_time1+=Time.deltaTime;
+			_time1+=Time.fixedDeltaTime;
 			currentspeedscale=Mathf.Lerp(currentspeedscale,minSpeedScale,_time1/speedupscale);
 			UI_speed=Mathf.SmoothStep(UI_speed,_minspeed,_time1/speedupscale);
 			_effect_speedline.SetActive(false);
@@ -290,11 +290,11 @@ public class CarControl : MonoBehaviour {
 		// The master tank drains first, then the auxiliary tank, at 0.007/s, tripled near the
 		// edges. One box (0.1) lasts about 14 s in the centre and about 5 s at the edges.
 		if(masteroilvalueFORUI>0){
-			masteroilvalueFORUI-=0.007f*leftorrightfactor*Time.deltaTime;
+			masteroilvalueFORUI-=0.007f*leftorrightfactor*Time.fixedDeltaTime;
 			masteroilvalueFORUI=Mathf.Clamp(masteroilvalueFORUI,0,1);
 		}
 		else{
-			auxiliaryoilvalueFORUI-=0.007f*leftorrightfactor*Time.deltaTime;
+			auxiliaryoilvalueFORUI-=0.007f*leftorrightfactor*Time.fixedDeltaTime;
 			auxiliaryoilvalueFORUI=Mathf.Clamp(auxiliaryoilvalueFORUI,0,1);
 		}
 	}
@@ -419,14 +419,14 @@ public class CarControl : MonoBehaviour {
 	void judgebackwards(){
 		// Driving at x<0 scores 100 points per second, so 3 s there adds 300.
 		if((transform.position.x < 0)){
-			temporaryscoreforUI+=Time.deltaTime*100f;					
+			temporaryscoreforUI+=Time.fixedDeltaTime*100f;					
 			isbackward=true;
 		}else{
 			temporaryscoreforUI=0;				
 			isbackward=false;
 		}
 		if(temporaryscoreforUI!=0){
-			runscore+=Time.deltaTime*100;
+			runscore+=Time.fixedDeltaTime*100;
 		}			
 		
 	}

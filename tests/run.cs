@@ -48,6 +48,10 @@ public class run : scenetest
 		Run("wait 1");
 		float centre = before - car.masteroilvalueFORUI;
 		Assert.Equal(0.007f, centre, 3);
+		Run("frame 0.01", "wait 1");
+		before = car.masteroilvalueFORUI;
+		Run("wait 1", "frame 0.02");
+		Assert.Equal(centre, before - car.masteroilvalueFORUI, 3);
 		Run("axis Horizontal 1", "wait 1");
 		before = car.masteroilvalueFORUI;
 		Run("wait 1");
