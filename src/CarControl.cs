@@ -495,11 +495,15 @@ public class CarControl : MonoBehaviour {
 
 	//计时
 	public string calculateTime(){
-		// Seconds roll over at 59, giving strings like 0'2'13.4.
-		if(gametime>=59){
+		// Seconds roll over at 60 and minutes at 60, giving strings like 0'2'13.4.
+		if(gametime>=60){
 			minute++;
-			gametime=0;
+			gametime-=60;
 			Resources.UnloadUnusedAssets();
+		}
+		if(minute>=60){
+			hour++;
+			minute=0;
 		}
 		return hour+"'"+minute.ToString()+"'"+gametime.ToString("f1");
 	}

@@ -130,12 +130,12 @@ public class loadobj : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Three-second quit countdown. It adds fixedDeltaTime, not deltaTime, so it keeps counting
+	/// Three-second quit countdown. It adds unscaledDeltaTime, not deltaTime, so it keeps counting
 	/// while GamePause has set timeScale to 0.
 	/// </summary>
 	private void myGameQuit()
 	{
-		this.time_quit += Time.fixedDeltaTime;
+		this.time_quit += Time.unscaledDeltaTime;
 		float num = Mathf.Clamp(this.time_quit, 0f, 3f);
 		this.PanelArr[5].gameObject.SetActive(true);
 		// Remaining seconds shown rounded; for example time_quit 1.4 gives 1.6, shown as "2".
@@ -569,7 +569,7 @@ public class loadobj : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Toggles pause; timeScale 0 freezes deltaTime-based motion but not the fixedDeltaTime quit
+	/// Toggles pause; timeScale 0 freezes deltaTime-based motion but not the unscaledDeltaTime quit
 	/// countdown.
 	/// </summary>
 	public void GamePause()

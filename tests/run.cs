@@ -78,11 +78,12 @@ public class run : scenetest
 	}
 
 	[Fact]
-	public void the_time_rolls_over_to_minutes_at_59_seconds()
+	public void the_time_rolls_over_to_minutes_at_60_seconds()
 	{
 		CarControl car = Drive();
-		car.gametime = 58.9f;
-		Assert.Contains("time: 0'1'", Run("wait 1.5"));
+		Run("wait 1");
+		car.gametime = 59.5f;
+		Assert.Contains("time: 0'1'0.5", Run("wait 1"));
 	}
 
 	[Fact]
