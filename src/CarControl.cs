@@ -402,7 +402,7 @@ public class CarControl : MonoBehaviour {
 		soundControl.m_soundCountrol.closedCarWaitSound();
 		soundControl.m_soundCountrol.closedCarSpeedUpSound();
 		SendMessage("CarFlash",true);
-		time1+=Time.deltaTime;
+		time1+=Time.fixedDeltaTime;
 		_Carbody.localEulerAngles=Vector3.Lerp(Vector3.zero,new Vector3(0,_y,-59),2*time1);
 		float wantpos_z= Mathf.SmoothStep(transform.position.z,(temporarypos.z+30), 0.25f*time1);
 		float wantpos_x= Mathf.SmoothStep(transform.position.x,0,0.5f*time1);
