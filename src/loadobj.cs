@@ -66,12 +66,12 @@ public class loadobj : MonoBehaviour
 		myloadobj = this;
 		this.isquit = false;
 		base.StartCoroutine(this.resetsence());
-		this.aaa();
+		this.printLanguage();
 		// -1 is Unity's SleepTimeout.NeverSleep, keeping the screen on during play.
 		Screen.sleepTimeout = -1;
     }
 
-	private void aaa()
+	private void printLanguage()
 	{
 		UnityEngine.Debug.Log(Application.systemLanguage);
 	}
@@ -136,13 +136,12 @@ public class loadobj : MonoBehaviour
 	private void myGameQuit()
 	{
 		this.time_quit += Time.unscaledDeltaTime;
-		float num = Mathf.Clamp(this.time_quit, 0f, 3f);
 		this.PanelArr[5].gameObject.SetActive(true);
 		// Remaining seconds shown rounded; for example time_quit 1.4 gives 1.6, shown as "2".
-		float num2 = Mathf.Clamp(3f - this.time_quit, 0f, 3f);
-		UImanger.myuimanger._num.text = num2.ToString("f0");
+		float remaining = Mathf.Clamp(3f - this.time_quit, 0f, 3f);
+		UImanger.myuimanger._num.text = remaining.ToString("f0");
 		// The quit button stays greyed and unclickable until the countdown reaches 0.
-		if (num2 > 0f)
+		if (remaining > 0f)
 		{
 			UImanger.myuimanger.quitButton.GetComponentInChildren<UISprite>().color = new Color(0.23f, 0.23f, 0.23f, 1f);
 			UImanger.myuimanger.quitButton.GetComponent<BoxCollider>().enabled = false;
@@ -184,18 +183,18 @@ public class loadobj : MonoBehaviour
 	/// </summary>
 	private IEnumerator resetsence()
 	{
-		int num = 0;
-		while (num < this.objs.Length)
+		int i = 0;
+		while (i < this.objs.Length)
 		{
-			this.pp.value = 0.1f * (float)(num + 1);
+			this.pp.value = 0.1f * (i + 1);
 			// The flag is set before the last yield, so Update can act in the same frame the final
 			// object is created.
-			if (num >= this.objs.Length - 1)
+			if (i >= this.objs.Length - 1)
 			{
 				loadobj.IsresetSuccess = true;
 			}
-			yield return UnityEngine.Object.Instantiate(this.objs[num]);
-			num++;
+			yield return UnityEngine.Object.Instantiate(this.objs[i]);
+			i++;
 		}
 		soundControl.m_soundCountrol.playMenuBackgroundSound();
 	}
@@ -454,16 +453,15 @@ public class loadobj : MonoBehaviour
 			break;
 		}
 		// Display slot: car i sits at x = 6 * i, for example car 3 at x 18, matching SelectCar_UI.
-		this.cars[i].position = new Vector3((float)(6 * i), 49.58f, 8f);
+		this.cars[i].position = new Vector3(6 * i, 49.58f, 8f);
 		this.cars[i].localEulerAngles = new Vector3(0f, -90f, 10f);
 		this.cars[i].localScale = new Vector3(1.2f, 1.2f, 1.2f);
 
-		Transform[] componentsInChildren = this.cars[i].GetComponentsInChildren<Transform>();
-		foreach (Transform transform in componentsInChildren)
+		foreach (Transform child in this.cars[i].GetComponentsInChildren<Transform>())
 		{
-			if (transform.tag == "Carbody")
+			if (child.tag == "Carbody")
 			{
-				transform.transform.localEulerAngles = Vector3.zero;
+				child.localEulerAngles = Vector3.zero;
 			}
 		}
 
@@ -535,16 +533,15 @@ public class loadobj : MonoBehaviour
 				this.cars[4].GetComponent<CarControl>().minSpeedScale = 0.83f;
 				break;
 			}
-			this.cars[i].position = new Vector3((float)(6 * i), 49.58f, 8f);
+			this.cars[i].position = new Vector3(6 * i, 49.58f, 8f);
 			this.cars[i].localEulerAngles = new Vector3(0f, -90f, 10f);
 			this.cars[i].localScale = new Vector3(1.2f, 1.2f, 1.2f);
 
-            Transform[] componentsInChildren = this.cars[i].GetComponentsInChildren<Transform>();
-			foreach (Transform transform in componentsInChildren)
+			foreach (Transform child in this.cars[i].GetComponentsInChildren<Transform>())
 			{
-				if (transform.tag == "Carbody")
+				if (child.tag == "Carbody")
 				{
-					transform.transform.localEulerAngles = Vector3.zero;
+					child.localEulerAngles = Vector3.zero;
 				}
 			}
 
@@ -639,29 +636,29 @@ public class loadobj : MonoBehaviour
 	public void Button_UnlockCar()
 	{
 		// Unlock prices by index; an index outside 0 to 4 leaves the price at 0.
-		int num = 0;
+		int price = 0;
 		switch (this.carindex)
 		{
 		case 0:
-			num = 1000;
+			price = 1000;
 			break;
 		case 1:
-			num = 20000;
+			price = 20000;
 			break;
 		case 2:
-			num = 100000;
+			price = 100000;
 			break;
 		case 3:
-			num = 300000;
+			price = 300000;
 			break;
 		case 4:
-			num = 1000000;
+			price = 1000000;
 			break;
 		}
-		if (informationsave.MyinformationSave.LoadMoney() >= num)
+		if (informationsave.MyinformationSave.LoadMoney() >= price)
 		{
-			informationsave.MyinformationSave.SaveMoney(-num);
-			informationsave.MyinformationSave.buy(this.carindex, num);
+			informationsave.MyinformationSave.SaveMoney(-price);
+			informationsave.MyinformationSave.buy(this.carindex, price);
 			this.PanelArr[3].GetComponent<UISelectCar>().refreshGold(informationsave.MyinformationSave.LoadMoney());
 			this.PanelArr[3].GetComponent<UISelectCar>().unlockCar();
         }

@@ -39,12 +39,12 @@ public class objaphlachange : MonoBehaviour
 			// The blink interval shrinks over time, so the blinking speeds up toward the end of
 			// the window.
 			this._intervaltime = Mathf.Lerp(this._intervaltime, 0f, 0.2f * Time.deltaTime);
-			float num = this.time % (this._intervaltime * 2f);
-			if (num < this._intervaltime)
+			float phase = this.time % (this._intervaltime * 2f);
+			if (phase < this._intervaltime)
 			{
 				this.obj.SetActive(false);
 			}
-			if (num > this._intervaltime)
+			if (phase > this._intervaltime)
 			{
 				this.obj.SetActive(true);
 			}
