@@ -67,8 +67,7 @@ public class loadobj : MonoBehaviour
 		this.isquit = false;
 		base.StartCoroutine(this.resetsence());
 		this.printLanguage();
-		// -1 is Unity's SleepTimeout.NeverSleep, keeping the screen on during play.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
 	private void printLanguage()
@@ -148,7 +147,7 @@ public class loadobj : MonoBehaviour
 		}
 		else
 		{
-			UImanger.myuimanger.quitButton.GetComponentInChildren<UISprite>().color = new Color(1f, 1f, 1f, 1f);
+			UImanger.myuimanger.quitButton.GetComponentInChildren<UISprite>().color = Color.white;
 			UImanger.myuimanger._num.text = null;
 			UImanger.myuimanger.quitButton.GetComponent<BoxCollider>().enabled = true;
 		}
@@ -355,7 +354,7 @@ public class loadobj : MonoBehaviour
 			this.CarLife++;
 			this.PanelArr[3].GetComponent<UISelectCar>().refreshGold(informationsave.MyinformationSave.LoadMoney());
 			// Every car gets the extra life so it carries over whichever car is chosen.
-			for (int i = 0; i < 5; i++)
+			for (int i = 0; i < this.cars.Length; i++)
 			{
 				this.cars[i].GetComponent<CarControl>().Mylife++;
 			}
@@ -396,7 +395,7 @@ public class loadobj : MonoBehaviour
 		this.CarLife = 1;
 		UImanger._isDisplayInterstitial = false;
 		producedAICar.getInstance().endingSpecialTime();
-		this.cars[i].GetComponent<CarControl>()._Carbody.localPosition = new Vector3(0f, 0f, 0f);
+		this.cars[i].GetComponent<CarControl>()._Carbody.localPosition = Vector3.zero;
 		this.cars[i].GetComponent<CarControl>().Resettime();
 		this.cars[i].GetComponent<CarControl>().isboth = false;
 		this.cars[i].GetComponent<CarControl>().Mylife = 1;

@@ -43,6 +43,7 @@ namespace UnityEngine
 	}
 
 	public static class Screen { public static int sleepTimeout; }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 	public static class Resources { public static void UnloadUnusedAssets() { } }
 
 	public static class Debug
