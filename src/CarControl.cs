@@ -93,7 +93,7 @@ public class CarControl : MonoBehaviour {
 		// This replaces the field's default of 20. At runtime the steering range is always built
 		// from 2650.
 		translatescale=2650;
-		olisetup();
+		oilsetup();
 		Resettime();
 
 	}
@@ -161,7 +161,7 @@ public class CarControl : MonoBehaviour {
 			
 				
 				if( auxiliaryoilvalueFORUI==0){
-					olisetup();
+					oilsetup();
 				}			
 					
 				StartCoroutine(Flipcar());
@@ -220,7 +220,7 @@ public class CarControl : MonoBehaviour {
 			minSpeedScale+=0.065f;
 			maxSpeedscale+=0.065f;
 			StartCoroutine(speedAddadd());
-			soundControl.m_soundCountrol.playSystemSpeedUpSound();
+			soundControl.m_soundControl.playSystemSpeedUpSound();
 			UImanger.myuimanger.isshow=true;
 		}
 	}
@@ -264,7 +264,7 @@ public class CarControl : MonoBehaviour {
 			_time+=Time.fixedDeltaTime;			
 			currentspeedscale=Mathf.Lerp(currentspeedscale,maxSpeedscale,_time/speedupscale);
 			UI_speed=Mathf.SmoothStep(UI_speed,_maxspeed,_time/speedupscale);
-			soundControl.m_soundCountrol.screenClick();
+			soundControl.m_soundControl.screenClick();
 			_effect_n2o.SetActive(true);
 			EventDelegate.Add(peoplebody.GetComponent<TweenRotation>().onFinished,PlayTrue);
 			
@@ -276,7 +276,7 @@ public class CarControl : MonoBehaviour {
 			UI_speed=Mathf.SmoothStep(UI_speed,_minspeed,_time1/speedupscale);
 			_effect_speedline.SetActive(false);
 			_effect_n2o.SetActive(false);
-			soundControl.m_soundCountrol.screenNormal();
+			soundControl.m_soundControl.screenNormal();
 		}	
 	}
 	
@@ -299,7 +299,7 @@ public class CarControl : MonoBehaviour {
 		}
 	}
 	//游戏初始时 两油量值
-	public void olisetup(){
+	public void oilsetup(){
 		masteroilvalueFORUI=oiltime(master_oilboxnum);
 		auxiliaryoilvalueFORUI=oiltime(auxiliary_oilboxnum);
 	}
@@ -320,12 +320,12 @@ public class CarControl : MonoBehaviour {
 			if(masteroilvalueFORUI<1){
 				masteroilvalueFORUI+= oiltime(JoyOilBoxNum);
 			}
-			soundControl.m_soundCountrol.playGetOilSound();
+			soundControl.m_soundControl.playGetOilSound();
 		}
 		else if(other.collider.tag=="life"){
 		
 			Destroy(other.collider.gameObject);
-			soundControl.m_soundCountrol.playGetOilSound();
+			soundControl.m_soundControl.playGetOilSound();
 			Resources.UnloadUnusedAssets();
 			if(Mylife<5){
 				Mylife++;
@@ -337,7 +337,7 @@ public class CarControl : MonoBehaviour {
 			// drive Flipcar.
 			if(Mylife>0){
 				Mylife--;
-				soundControl.m_soundCountrol.playCarHurtSound();
+				soundControl.m_soundControl.playCarHurtSound();
 				Isimpact=true;
 			
 				_y=Random.Range(-80,80);
@@ -379,8 +379,8 @@ public class CarControl : MonoBehaviour {
 		// Comparing with exactly 0 works because Clamp leaves an empty tank at 0. A position
 		// already saved by a crash is kept.
 		if(Mylife==0 || (masteroilvalueFORUI == 0 && auxiliaryoilvalueFORUI==0)){
-			soundControl.m_soundCountrol.closedCarWaitSound();
-			soundControl.m_soundCountrol.closedCarSpeedUpSound();
+			soundControl.m_soundControl.closedCarWaitSound();
+			soundControl.m_soundControl.closedCarSpeedUpSound();
 			if(temporarypos==Vector3.zero){
 				temporarypos=transform.position;
 			}		
@@ -399,8 +399,8 @@ public class CarControl : MonoBehaviour {
 	/// holds for 1.5 s before resetting.
 	/// </summary>
 	IEnumerator Flipcar () {		
-		soundControl.m_soundCountrol.closedCarWaitSound();
-		soundControl.m_soundCountrol.closedCarSpeedUpSound();
+		soundControl.m_soundControl.closedCarWaitSound();
+		soundControl.m_soundControl.closedCarSpeedUpSound();
 		SendMessage("CarFlash",true);
 		time1+=Time.fixedDeltaTime;
 		_Carbody.localEulerAngles=Vector3.Lerp(Vector3.zero,new Vector3(0,_y,-59),2*time1);
@@ -551,10 +551,10 @@ public class CarControl : MonoBehaviour {
 		// curve scaled by 125 sets the boost.
 		if(!isacc){
 			_effect_n2o.SetActive(true);
-			if(acorssAccScale>0){
-				acorssAccScale-=0.5f;
+			if(acrossAccScale>0){
+				acrossAccScale-=0.5f;
 			}else{
-				acorssAccScale=0;
+				acrossAccScale=0;
 			}
 			Debug.DrawRay(transform.position+transform.transform.TransformDirection(Vector3.up*1),Vector3.right*2);
 			RaycastHit hit;
@@ -578,7 +578,7 @@ public class CarControl : MonoBehaviour {
 			if(isTAI){
 				acctimes+=Time.deltaTime;
 				if(acctimes<=0.4f){
-					acorssAccScale=Mathf.Lerp(0,ac.Evaluate(acctimes)*125f,acctimes);
+					acrossAccScale=Mathf.Lerp(0,ac.Evaluate(acctimes)*125f,acctimes);
 				}
 				else if(acctimes>0.4f && acctimes<=3 || _Carbody.transform.localPosition.z>0.00001f){
 					isacc=false;
@@ -594,7 +594,7 @@ public class CarControl : MonoBehaviour {
 
 	bool isacc=false;
 	float acctimes=0;
-	float  acorssAccScale=0;
+	float  acrossAccScale=0;
 	public bool isTAI=false;
 	//X最大接近值
 	public AnimationCurve ac;
@@ -607,7 +607,7 @@ public class CarControl : MonoBehaviour {
 		isacc=false;
 		isTAI=false;
 		acctimes=0;
-		acorssAccScale=0;
+		acrossAccScale=0;
 		_effect_speedline.SetActive(false);
 		_effect_n2o.SetActive(false);
 	}

@@ -4,13 +4,13 @@ using UnityEngine;
 /// 广告：插屏广告交给 GooglemobEvent.showAD；退出界面上打开游戏自己的广告图。
 /// </summary>
 public class TextureADEvent : MonoBehaviour {
-	public static TextureADEvent _TextrueADevnet;
+	public static TextureADEvent _TextureADEvent;
 
 	//退出界面上的广告图
 	public GameObject adPicture;
 
 	void Awake(){
-		_TextrueADevnet=this;
+		_TextureADEvent=this;
 	}
 
 	public void admob2H5Aad(){

@@ -112,7 +112,7 @@ public class loadobj : MonoBehaviour
 			// Either way the quit countdown then starts.
 			if (!this.PanelArr[0].gameObject.activeSelf)
 			{
-				TextureADEvent._TextrueADevnet.InsidePushOpen();
+				TextureADEvent._TextureADEvent.InsidePushOpen();
 			}
 			else
 			{
@@ -195,7 +195,7 @@ public class loadobj : MonoBehaviour
 			yield return UnityEngine.Object.Instantiate(this.objs[i]);
 			i++;
 		}
-		soundControl.m_soundCountrol.playMenuBackgroundSound();
+		soundControl.m_soundControl.playMenuBackgroundSound();
 	}
 
 	/// <summary>
@@ -403,7 +403,7 @@ public class loadobj : MonoBehaviour
 		this.cars[i].GetComponent<CarControl>()._shijian = 0f;
 		this.cars[i].GetComponent<CarControl>().timeforUI = 0f;
 		this.cars[i].GetComponent<CarControl>().gametime = 0f;
-		this.cars[i].GetComponent<CarControl>().olisetup();
+		this.cars[i].GetComponent<CarControl>().oilsetup();
 		this.cars[i].GetComponent<CarControl>().runedDisntance = 0f;
 		this.cars[i].GetComponent<CarControl>()._speedup_times = 1f;
 		this.cars[i].GetComponent<CarControl>()._effect_n2o.SetActive(false);
@@ -485,7 +485,7 @@ public class loadobj : MonoBehaviour
 			this.cars[i].GetComponent<CarControl>()._shijian = 0f;
 			this.cars[i].GetComponent<CarControl>().timeforUI = 0f;
 			this.cars[i].GetComponent<CarControl>().gametime = 0f;
-			this.cars[i].GetComponent<CarControl>().olisetup();
+			this.cars[i].GetComponent<CarControl>().oilsetup();
 			this.cars[i].GetComponent<CarControl>().runedDisntance = 0f;
 			this.cars[i].GetComponent<CarControl>()._speedup_times = 1f;
 			this.cars[i].GetComponent<CarControl>()._effect_n2o.SetActive(false);
@@ -573,11 +573,11 @@ public class loadobj : MonoBehaviour
 		informationsave.MyinformationSave.isPause = !informationsave.MyinformationSave.isPause;
 		if (informationsave.MyinformationSave.isPause)
 		{
-			TextureADEvent._TextrueADevnet.admob2H5Aad();
+			TextureADEvent._TextureADEvent.admob2H5Aad();
 			Time.timeScale = 0f;
 			print("pause");
-			soundControl.m_soundCountrol.closedCarWaitSound();
-			soundControl.m_soundCountrol.closedCarSpeedUpSound();
+			soundControl.m_soundControl.closedCarWaitSound();
+			soundControl.m_soundControl.closedCarSpeedUpSound();
 		}
 		else if (!informationsave.MyinformationSave.isPause)
 		{
@@ -598,7 +598,7 @@ public class loadobj : MonoBehaviour
 
 	public void AdmobScreen()
 	{
-		TextureADEvent._TextrueADevnet.admob2H5Aad();
+		TextureADEvent._TextureADEvent.admob2H5Aad();
 	}
 
 	public void Share()

@@ -4,7 +4,7 @@ using UnityEngine;
 /// 声音：每个声音一个 AudioSource。引擎怠速和加速两个声音互换，已在播放的不重新开始。
 /// </summary>
 public class soundControl : MonoBehaviour {
-	public static soundControl m_soundCountrol;
+	public static soundControl m_soundControl;
 
 	public AudioSource menuBackground;
 	public AudioSource systemSpeedUp;
@@ -16,7 +16,7 @@ public class soundControl : MonoBehaviour {
 	public AudioSource carSpeedUp;
 
 	void Awake(){
-		m_soundCountrol=this;
+		m_soundControl=this;
 	}
 
 	public void playMenuBackgroundSound(){

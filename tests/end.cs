@@ -11,8 +11,8 @@ public class end : scenetest
 		car.Mylife = 0;
 		string log = Log("wait 2");
 		Assert.True(car.Isdead);
-		Assert.False(soundControl.m_soundCountrol.carSpeedUp.isPlaying);
-		Assert.False(soundControl.m_soundCountrol.carWait.isPlaying);
+		Assert.False(soundControl.m_soundControl.carSpeedUp.isPlaying);
+		Assert.False(soundControl.m_soundControl.carWait.isPlaying);
 		Assert.Contains("tip: Revive for 5000 coins?", commands.Screen());
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "admob success"));
 	}
@@ -103,7 +103,7 @@ public class end : scenetest
 		float z = car.transform.position.z;
 		Run("wait 1");
 		Assert.Equal(z, car.transform.position.z);
-		Assert.False(soundControl.m_soundCountrol.carWait.isPlaying);
+		Assert.False(soundControl.m_soundControl.carWait.isPlaying);
 		Run("GamePause", "wait 1");
 		Assert.True(car.transform.position.z > z);
 	}

@@ -12,7 +12,7 @@ public class menu : scenetest
 		Assert.Equal(0.6f, l.pp.value, 3);
 		Assert.Contains("== mainmenu\n", screen);
 		Assert.DoesNotContain("== loading", screen);
-		Assert.True(soundControl.m_soundCountrol.menuBackground.isPlaying);
+		Assert.True(soundControl.m_soundControl.menuBackground.isPlaying);
 		screen = Run("Button_Main_Gamestart");
 		Assert.Contains("== selectcar", screen);
 		Assert.Contains("coins: 0", screen);

@@ -25,12 +25,12 @@ public class run : scenetest
 		Assert.True(car.transform.position.z > 30);
 		Assert.Equal(car.maxSpeedscale, car.currentspeedscale, 2);
 		Assert.True(car._effect_n2o.activeSelf);
-		Assert.True(soundControl.m_soundCountrol.carSpeedUp.isPlaying);
-		Assert.False(soundControl.m_soundCountrol.carWait.isPlaying);
+		Assert.True(soundControl.m_soundControl.carSpeedUp.isPlaying);
+		Assert.False(soundControl.m_soundControl.carWait.isPlaying);
 		Run("touch none", "wait 5");
 		Assert.Equal(car.minSpeedScale, car.currentspeedscale, 2);
 		Assert.False(car._effect_n2o.activeSelf);
-		Assert.True(soundControl.m_soundCountrol.carWait.isPlaying);
+		Assert.True(soundControl.m_soundControl.carWait.isPlaying);
 		string screen = Run("axis Horizontal 1", "wait 2");
 		Assert.Equal(9.5f, car.transform.position.x);
 		Assert.Contains("speed: " + car.UI_speed.ToString("f0") + "km/h", screen);
@@ -69,7 +69,7 @@ public class run : scenetest
 		string screen = Run("wait 31.1");
 		Assert.Equal(2, car._speedup_times);
 		Assert.Equal(0.52f + 0.065f, car.minSpeedScale, 3);
-		Assert.True(soundControl.m_soundCountrol.systemSpeedUp.isPlaying);
+		Assert.True(soundControl.m_soundControl.systemSpeedUp.isPlaying);
 		Assert.Contains("tip: SPEED UP!", screen);
 		car._shijian = 1000;
 		Run("wait 1");
@@ -122,7 +122,7 @@ public class run : scenetest
 		Run("wait 0.3");
 		Assert.True(oil == null);
 		Assert.Equal(0.6f, car.masteroilvalueFORUI, 2);
-		Assert.True(soundControl.m_soundCountrol.getOil.isPlaying);
+		Assert.True(soundControl.m_soundControl.getOil.isPlaying);
 		car.transform.position = new Vector3(-7.5f, 0, 56);
 		Run("wait 0.3");
 		Assert.Equal(2, car.Mylife);
@@ -144,7 +144,7 @@ public class run : scenetest
 		AICar("crash", at + new Vector3(0, 0, 15));
 		Run("wait 0.5");
 		Assert.Equal(2, car.Mylife);
-		Assert.True(soundControl.m_soundCountrol.carHurt.isPlaying);
+		Assert.True(soundControl.m_soundControl.carHurt.isPlaying);
 		Run("wait 0.5");
 		Assert.NotEqual(Vector3.zero, car._Carbody.localEulerAngles);
 		Run("wait 1");
