@@ -200,16 +200,14 @@ public class CarControl : MonoBehaviour {
 		//方向参考角度controlAngel
 		float controlAngel=Mathf.Clamp(playerDIR.x*-3000,-25f,25f);
 		
-		float want=controlAngel;
-		
 		float from=_Carbody.eulerAngles.z;
 		
 		// While touching, the roll eases over 0.3 s; otherwise it eases over 0.15 s.
 		if(Input.touchCount>0){
-			from=Mathf.SmoothDampAngle(from,want,ref yVelocity,rotationSnapTime);
+			from=Mathf.SmoothDampAngle(from,controlAngel,ref yVelocity,rotationSnapTime);
 		}
 		else{
-			from=Mathf.SmoothDampAngle(from,want,ref yVelocity,rotationSnapTime/2f);
+			from=Mathf.SmoothDampAngle(from,controlAngel,ref yVelocity,rotationSnapTime/2f);
 		}
 		_Carbody.transform.rotation=Quaternion.Euler(Vector3.forward*from);
 
@@ -556,10 +554,10 @@ public class CarControl : MonoBehaviour {
 			}else{
 				acrossAccScale=0;
 			}
-			Debug.DrawRay(transform.position+transform.transform.TransformDirection(Vector3.up*1),Vector3.right*2);
+			Debug.DrawRay(transform.position+transform.TransformDirection(Vector3.up*1),Vector3.right*2);
 			RaycastHit hit;
 			//撞到右边
-			if( Physics.Raycast(transform.position + transform.transform.TransformDirection(Vector3.up*1),Vector3.right,out hit,1.25f)){
+			if( Physics.Raycast(transform.position + transform.TransformDirection(Vector3.up*1),Vector3.right,out hit,1.25f)){
 				if(hit.collider.tag == "AI" ){
 					isTAI=true;				
 					isacc=true;

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -72,7 +71,7 @@ public class loadobj : MonoBehaviour
 
 	private void printLanguage()
 	{
-		UnityEngine.Debug.Log(Application.systemLanguage);
+		Debug.Log(Application.systemLanguage);
 	}
 
 	private void Update()
@@ -97,7 +96,7 @@ public class loadobj : MonoBehaviour
 				_maincamera = GameObject.Find("Main Camera(Clone)").transform;
 			}
 			this.PanelArr[1].GetComponent<TweenAlpha>().Play();
-			EventDelegate.Add(this.PanelArr[1].GetComponent<TweenAlpha>().onFinished, new EventDelegate.Callback(this.stoploadui));
+			EventDelegate.Add(this.PanelArr[1].GetComponent<TweenAlpha>().onFinished, this.stoploadui);
 			this.PanelArr[2].gameObject.SetActive(true);
 			this.SelectCar_UI();
 			this.resetDate();
@@ -174,7 +173,7 @@ public class loadobj : MonoBehaviour
 
 	private void stoploadui()
 	{
-		this.PanelArr[1].transform.gameObject.SetActive(false);
+		this.PanelArr[1].gameObject.SetActive(false);
 	}
 
 	/// <summary>
@@ -192,7 +191,7 @@ public class loadobj : MonoBehaviour
 			{
 				loadobj.IsresetSuccess = true;
 			}
-			yield return UnityEngine.Object.Instantiate(this.objs[i]);
+			yield return Instantiate(this.objs[i]);
 			i++;
 		}
 		soundControl.m_soundControl.playMenuBackgroundSound();

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -83,11 +82,11 @@ public class powerEnger : MonoBehaviour
 	{
 		if (other.collider.tag == "leftArea")
 		{
-			UnityEngine.Object.Destroy(other.collider.gameObject);
+			Destroy(other.collider.gameObject);
 		}
 		if (other.collider.tag == "rightArea")
 		{
-			UnityEngine.Object.Destroy(other.collider.gameObject);
+			Destroy(other.collider.gameObject);
 		}
 	}
 }
